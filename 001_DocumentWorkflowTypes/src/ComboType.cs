@@ -1,0 +1,8 @@
+namespace DocumentWorkflow.Types
+{
+    public enum ComboType
+    {
+        Standard = 0,
+        Search = 1,
+    }
+}

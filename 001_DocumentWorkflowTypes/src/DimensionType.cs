@@ -1,0 +1,9 @@
+namespace DocumentWorkflow.Types
+{
+    public enum DimensionType
+    {
+        Normal = 0,
+        Account = 1,
+        SQL = 2
+    }
+}

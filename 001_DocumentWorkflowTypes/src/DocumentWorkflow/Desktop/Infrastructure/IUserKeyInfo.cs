@@ -1,0 +1,7 @@
+namespace DocumentWorkflow.Desktop.Infrastructure
+{
+    public interface IUserKeyInfo
+    {
+        string UserKey { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DocumentWorkflow.Desktop.Model
+{
+    public enum LoginStatus
+    {
+        Success,
+        InvalidLoginOrPassword,
+        UnknownError,
+    }
+}

@@ -1,0 +1,9 @@
+namespace DocumentWorkflow.Types
+{
+    public enum FrontendType
+    {
+        Desktop = 0,
+        Web = 1,
+        Mobile = 2
+    }
+}

@@ -1,0 +1,8 @@
+namespace DocumentWorkflow.Types
+{
+    public interface IDocumentConfirmableControl
+    {
+        bool HasRequiredContentConfirmTerms();
+        bool HasRequiredIntegrityAndAccountsConfirmTerms();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace DocumentWorkflow.Types
+{
+    public interface IEntity
+    {
+        int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DocumentWorkflow.Types
+{
+    public interface IHasCanPreviewERPDocument : IHasCompanyId
+    {
+        bool CanPreviewERPDocument { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace DocumentWorkflow.Types
+{
+    public interface IHasCompanyId
+    {
+        int CompanyId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DocumentWorkflow.Types
+{
+    public interface IHasDocumentType
+    {
+        int Type { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DocumentWorkflow.Types
+{
+    public interface IReadOnly
+    {
+        bool ReadOnly { get; }
+    }
+}

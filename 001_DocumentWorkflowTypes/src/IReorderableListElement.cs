@@ -1,0 +1,7 @@
+namespace DocumentWorkflow.Types
+{
+    public interface IReorderableListElement
+    {
+        int Position { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DocumentWorkflow.Types
+{
+    public interface IUsableForCalculatingWorkflowControl : IEntity
+    {
+        string Name { get; set; }
+    }
+}

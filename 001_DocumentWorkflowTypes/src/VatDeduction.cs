@@ -1,0 +1,9 @@
+namespace DocumentWorkflow.Types
+{
+    public enum VatDeduction
+    {
+        Yes = 1,
+        No = 2,
+        Conditional = 3
+    }
+}
