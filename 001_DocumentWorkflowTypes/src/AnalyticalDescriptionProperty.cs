@@ -1,7 +1,5 @@
 using System;
 using DocumentWorkflow;
-using DmsService.DmsServiceSource;
-using DocumentWorkflow.Annotations;
 
 namespace DocumentWorkflow.Types
 {

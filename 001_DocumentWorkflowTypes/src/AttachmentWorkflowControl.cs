@@ -1,4 +1,3 @@
-using DocumentWorkflow.Annotations;
 
 namespace DocumentWorkflow.Types
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using AnalyticalDescriptionControl;
+using static DocumentWorkflow.Types.AnalyticalDescriptionControl;
 
 
 namespace DocumentWorkflow.Types {
@@ -119,8 +119,8 @@ namespace DocumentWorkflow.Types {
                     if ( items1 != null && items2 != null || items1 != null || items2 != null ) {
                         var attribute = (CompareEnumerableAttribute)attributes[0];
                         // Properties flagged OnlyForElementMode are skipped only in
-                        // OriginalDocument mode, and only when isBrararen is false.
-                        if ( !attribute.OnlyForElementMode || workMode != WorkModeType.OriginalDocument || isBrararen ) {
+                        // ForHeader mode, and only when isBrararen is false.
+                        if ( !attribute.OnlyForElementMode || workMode != WorkModeType.ForHeader || isBrararen ) {
                             // A null list on one side is reported as a count difference, the same
                             // as unequal counts.
                             if ( items1 == null || items2 == null || items1.Count() != items2.Count() )

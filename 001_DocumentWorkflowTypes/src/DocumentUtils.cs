@@ -627,7 +627,7 @@ namespace DocumentWorkflow.Types
 				// commercial item, a 1530 document with zero net, or a universal document with
 				// both gross and net non-zero.
 				if (document is ErpXLUniversalDocument && (document as ErpXLUniversalDocument).TaxRate != null && !(document as ErpXLUniversalDocument).TaxRate.Value.Equals(Decimal.Zero)
-					|| document is ErpXLCommercialDocument && (document as ErpXLCommercialDocument).Items != null && (document as ErpXLCommercialDocument).Items.Any(i => i.TaxRate != null && i.TaxRate > 0)
+					|| document is ErpXLCommercialDocument && (document as ErpXLCommercialDocument).Items != null && (document as ErpXLCommercialDocument).Items.Any(i => i.TaxRate != null && i.TaxRate.Value > 0)
 					
 					// brararen
 					|| (document.DocumentTypeId == 1530 && (document as ErpXLPurchasingDocument).TotalNetAmount == 0)

@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using DocumentWorkflow.Common.Entities;
 
 namespace DocumentWorkflow.Types
 {

@@ -2,7 +2,7 @@ namespace DocumentWorkflow.Types
 {
     public static class ProductSummaryExtensions
     {
-        public static bool IsAvistaProduct(this ProductSummary product)
+        public static bool IsBrararenProduct(this ProductSummary product)
         {
             return product.Id == 0;
         }

@@ -1,5 +1,4 @@
 using System;
-using DocumentWorkflow.Entities;
 
 namespace DocumentWorkflow.Types
 {

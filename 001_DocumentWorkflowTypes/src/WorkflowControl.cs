@@ -7,12 +7,6 @@ namespace DocumentWorkflow.Types
     using System;
     using Newtonsoft.Json;
 
-    /// <summary>
-    /// Jeden z możliwych elementów (karta, sekcja, kontrolka) karty opisującej złozona z elementów workflow (np karta zatwierdzenia faktury)
-    /// </summary>
-    public interface IWorkflowCardElement
-    {
-    }
 
 
 

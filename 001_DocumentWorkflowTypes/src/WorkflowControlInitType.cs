@@ -9,5 +9,6 @@ namespace DocumentWorkflow.Types
         SqlQueryStringKey = 4,
         OqlERPQueryStringKey = 5,
         CsScript = 6,
+        ErpDocument = 7,
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Caliburn.Micro;
-using DocumentWorkflow.Common.Entities;
 
 namespace DocumentWorkflow.Types
 {

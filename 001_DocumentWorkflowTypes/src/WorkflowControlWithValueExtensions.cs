@@ -1,4 +1,3 @@
-using DocumentWorkflow.Common.Entities;
 
 namespace DocumentWorkflow.Types
 {

@@ -1,11 +1,8 @@
 using System.Collections.ObjectModel;
 using Caliburn.Micro;
-using DocumentWorkflow.Common.Entities;
 
 namespace DocumentWorkflow.Types
 {
-	using DocumentWorkflow.Common.Types;
-	using DocumentWorkflow.Common.Entities;
 	/// <summary>
 	/// Settings for one workflow. Many properties raise no change notification, so bindings see
 	/// them only on reload or refresh.

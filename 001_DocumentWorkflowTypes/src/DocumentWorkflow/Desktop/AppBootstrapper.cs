@@ -72,10 +72,10 @@ namespace DocumentWorkflow.Desktop
 
         protected override void Configure()
         {
-            ContainerInstance.RegisterSingle<IUserKeyInfo, UserKeyInfo>();
+            ContainerInstance.RegisterSingleton<IUserKeyInfo, UserKeyInfo>();
             var uri = DmsConfigurationManager.GetSetting("ServerUri");
             serverUri = uri.Last() == '/' ? uri : uri + "/";
-            if (!IsNoServerUri(serverUri)) ContainerInstance.RegisterSingle<HttpClientEx>(RestClientProvider.GetClient(serverUri));
+            if (!IsNoServerUri(serverUri)) ContainerInstance.RegisterSingleton<HttpClientEx>(RestClientProvider.GetClient(serverUri));
             ContainerInstance.Verify();
         }
 
@@ -104,7 +104,7 @@ namespace DocumentWorkflow.Desktop
 
         protected override void BuildUp(object instance)
         {
-            ContainerInstance.InjectProperties(instance);
+            ContainerInstance.GetRegistration(instance.GetType(), true).Registration.InitializeInstance(instance);
         }
 
         protected override void OnExit(object sender, System.EventArgs e)

@@ -1,4 +1,3 @@
-using DocumentWorkflow.Desktop.Properties;
 using DocumentWorkflow.Desktop.Utils;
 
 namespace DocumentWorkflow.Desktop.Helpers

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using DocumentWorkflow.Utils;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DocumentWorkflow.Tests
+{
+    /// <summary>
+    /// The client's settings come from a per-user file under APPDATA, chosen once per process; every
+    /// test that starts the client calls Init first, so the file is in place before the first read.
+    /// </summary>
+    public static class TestEnvironment
+    {
+        public const string AppAssemblyName = "DocumentWorkflow.Tests";
+        public static readonly string ServerUri;
+        public static readonly string AppData = Path.Combine(Path.GetTempPath(), "dms-tests-" + Guid.NewGuid().ToString("N"));
+
+        static TestEnvironment()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            ServerUri = "http://127.0.0.1:" + port;
+
+            Directory.CreateDirectory(Path.Combine(AppData, "DalnerixDMS"));
+            File.WriteAllText(Path.Combine(AppData, "DalnerixDMS", AppAssemblyName + ".config"),
+                "<configuration><appSettings><add key=\"ServerUri\" value=\"" + ServerUri + "\" /></appSettings></configuration>");
+            Environment.SetEnvironmentVariable("APPDATA", AppData);
+            DmsConfigurationManager.AppAssemblyName = AppAssemblyName;
+        }
+
+        public static void Init()
+        {
+        }
+    }
+}
