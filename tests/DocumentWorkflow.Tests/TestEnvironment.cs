@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using DmsServer;
+using DocumentWorkflow.Types;
 using DocumentWorkflow.Utils;
 using Xunit;
 
@@ -34,8 +36,20 @@ namespace DocumentWorkflow.Tests
             DmsConfigurationManager.AppAssemblyName = AppAssemblyName;
         }
 
+        private static StandInDmsServer server;
+
         public static void Init()
         {
+        }
+
+        /// <summary>Starts the stand-in DMS server (ERP system Optima) at ServerUri, once.</summary>
+        public static void StartServer()
+        {
+            if (server != null)
+                return;
+            server = new StandInDmsServer(ServerUri + "/", ErpSystem.Optima,
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users.json"));
+            server.Start();
         }
     }
 }
