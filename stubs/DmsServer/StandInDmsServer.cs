@@ -113,13 +113,13 @@ namespace DmsServer
 
         private void Login(HttpListenerRequest request, HttpListenerResponse response)
         {
+            var loginInfo = ReadBody<LoginInfo>(request);
             if (request.Headers[LicenseConsts.UserKeyHttpHeader] != null
                 || request.Headers[LicenseConsts.WithoutUserKeyHttpHeader] != "1")
             {
                 response.AddHeader(LoginConsts.ErrorHeader, "100");
                 return;
             }
-            var loginInfo = ReadBody<LoginInfo>(request);
             var user = users.FirstOrDefault(u => u.Name == loginInfo.UserName && u.Password == loginInfo.Password);
             if (user == null)
             {
