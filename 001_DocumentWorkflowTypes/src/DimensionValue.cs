@@ -16,14 +16,13 @@ namespace DocumentWorkflow.Types
             }
 
             var other = obj as DimensionValue;
-            // Two null Values fall through to Value.Equals and throw; one null and one set are
-            // unequal.
+            // Two null Values with one Id are equal; one null and one set are unequal.
             if (Value == null && other.Value != null
                 || Value != null && other.Value == null)
             {
                 return false;
             }
-            return Id == other.Id && Value.Equals(other.Value);
+            return Id == other.Id && (Value == null || Value.Equals(other.Value));
         }
 
         public override int GetHashCode()
