@@ -223,6 +223,8 @@ namespace DocumentWorkflow.Types
             DKO_DCTId = (int)workflowControl.GetControlType();
             DKO_FillEntireRow = workflowControl.FillEntireRow;
             DKO_ControlPositionedInNewLine = workflowControl.ControlPositionedInNewLine;
+            DKO_Color = workflowControl.Color;
+            DKO_Visible = (byte)(workflowControl.Visible ? 1 : 0);
 
             if (workflowControl is SimpleWorkflowControl)
             {
@@ -274,6 +276,11 @@ namespace DocumentWorkflow.Types
                 DKO_NumberDecimal = control.NumberDecimal;
                 return;
             }
+            if (workflowControl is DecimalWorkflowControl)
+            {
+                DKO_NumberDecimal = (workflowControl as DecimalWorkflowControl).NumberDecimal;
+                return;
+            }
             if (workflowControl is DateTimeWorkflowControl)
             {
                 var control = workflowControl as DateTimeWorkflowControl;
@@ -283,9 +290,7 @@ namespace DocumentWorkflow.Types
             if (workflowControl is ListWorkflowControl)
             {
                 var control = workflowControl as ListWorkflowControl;
-                // IsDefault is not copied to the record, so a list loaded from the database keeps
-                // it but one built here drops it.
-                controlDictionaryElements = control.Values.ToList().ConvertAll(e => new ControlElement { ControlId = control.Id, Id = e.Id, Name = e.Name });
+                controlDictionaryElements = control.Values.ToList().ConvertAll(e => new ControlElement { ControlId = control.Id, Id = e.Id, Name = e.Name, IsDefault = e.IsDefault });
                 DKO_ListWorkMode = (byte)control.ComboType;
                 DKO_IsSearchForAnyStringModeEnabled = control.IsSearchForAnyStringModeEnabled;
                 return;
@@ -405,15 +410,14 @@ namespace DocumentWorkflow.Types
                         ColumnName = ce.DKO_ColumnName,
                     };
                     break;
-                // NumberDecimal is not read back here, although the writer stores it for real
-                // fields.
                 case 2://real
                     result = new RealWorkflowControl()
                     {
-                        ColumnName = ce.DKO_ColumnName
+                        ColumnName = ce.DKO_ColumnName,
+                        NumberDecimal = ce.DKO_NumberDecimal ?? 0,
                     };
                     break;
-                // A null decimal count becomes 0.
+                // A null decimal count becomes 0, for real fields too.
                 case 17://decimal
                     result = new DecimalWorkflowControl()
                     {
@@ -610,8 +614,6 @@ namespace DocumentWorkflow.Types
             result.Name = ce.DKO_Name;
             result.DisplayName = ce.DKO_DisplayName;
             result.ReadOnly = ce.DKO_ReadOnly;
-            // Color and Visible are read but the constructor never writes them, so a record made
-            // from a control stores Color 0 and Visible 0, which loads back as hidden.
             result.Color = ce.DKO_Color;
             result.ShowInList = ce.DKO_GridView ?? 0;
             result.IsRequired = ce.DKO_IsRequired;

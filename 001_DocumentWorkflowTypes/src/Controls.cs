@@ -177,7 +177,7 @@ namespace DocumentWorkflow.Types
 
         public override string ToString()
         {
-            return string.Format("[ERPContractor] \"{0}\"", Name);
+            return string.Format("[ERPArticle] \"{0}\"", Name);
         }
 
         public int CompanyId

@@ -1416,8 +1416,7 @@ namespace DocumentWorkflow.Types
 			foreach (var c in controls.Where(c => c.Control.GetControlType() == ControlType.CustomAction))
 			{
 				int? exe = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ExecutableFileResult : null;
-				// The IISEXE entry is filled from ExecutableFileResult, the same source as EXE.
-				int? iis = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ExecutableFileResult : null;
+				int? iis = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ExecutableIISFileResult : null;
 				int? erp = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ERPStoredProcedureResult : null;
 				int? dms = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).DMSProcedureResult : null;
 				string cs = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).CsScriptResult : null;

@@ -151,7 +151,7 @@ namespace DocumentWorkflow.Types
                         {
                             var boolControlValue = (field.Value as BoolWorkflowControlValue);
                             // A bool is stored as 1 or 0 in the int slot, and an unset bool as
-                            // null; ToMultilineControlRow reads it back by comparing with 1.
+                            // null; ToMultilineControlRow reads each back as it was.
                             SetControlValueInt(result, i + 1, boolControlValue.Value == null ? null : (int?)(boolControlValue.Value == true ? 1 : 0));
                             break;
                         }
@@ -435,6 +435,11 @@ namespace DocumentWorkflow.Types
             return (int?)GetType().GetProperty(String.Format("ValueType{0}", i)).GetValue(this);
         }
 
+        public string GetControlValueListPosStr(int i)
+        {
+            return (string)GetType().GetProperty(String.Format("ValueListPosStr{0}", i)).GetValue(this);
+        }
+
         /// <summary>
         /// Rebuilds a row by reading slot i + 1 for each column. The columns must be in the same
         /// order as when the row was saved.
@@ -464,14 +469,12 @@ namespace DocumentWorkflow.Types
                         controlValue = new TextWorkflowControlValue { Value = GetControlValueString(i + 1) };
                         break;
                     case ControlType.Bool:
-                        // Anything other than a stored 1, including null, reads back as false, so
-                        // an unset bool is not kept through a round trip.
-                        controlValue = new BoolWorkflowControlValue { Value = GetControlValueInt(i + 1) == 1 };
+                        // A stored 1 reads back as true, another number as false and null as unset.
+                        controlValue = new BoolWorkflowControlValue { Value = GetControlValueInt(i + 1).HasValue ? GetControlValueInt(i + 1) == 1 : (bool?)null };
                         break;
                     case ControlType.List:
-                        // The string id in ValueListPosStr is not read back, and a null id becomes
-                        // 0.
-                        controlValue = new ListWorkflowControlValue { Value = new ListControlValue { Id = GetControlValueInt(i + 1) ?? default(int), Name = GetControlValueString(i + 1) } };
+                        // A null id becomes 0.
+                        controlValue = new ListWorkflowControlValue { Value = new ListControlValue { Id = GetControlValueInt(i + 1) ?? default(int), Name = GetControlValueString(i + 1), StringId = GetControlValueListPosStr(i + 1) } };
                         break;
                     case ControlType.ERPDocument:
                         // The column's ERPDocumentType wins; the stored type is used only when the

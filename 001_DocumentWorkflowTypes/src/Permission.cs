@@ -50,8 +50,7 @@ namespace DocumentWorkflow.Types
         }
 
         /// <summary>
-        /// Converts to the storage form. ItemName and CompanyId are not copied, and DCPId is always
-        /// null.
+        /// Converts to the storage form. DCPId is always null.
         /// </summary>
         public static implicit operator PermissionEntity(Permission p)
         {
@@ -59,6 +58,8 @@ namespace DocumentWorkflow.Types
             {
                 TypeAccess = (int)p.Type,
                 DCDId = p.ItemId,
+                DCDCompanyId = p.CompanyId,
+                ItemName = p.ItemName,
                 DCPId = null,
                 NextStageId = p.NextStageId,
             };
