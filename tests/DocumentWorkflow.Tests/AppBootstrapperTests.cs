@@ -1,9 +1,11 @@
+using System;
 using System.Globalization;
 using System.Threading;
 using Caliburn.Micro;
 using DocumentWorkflow.Desktop;
 using DocumentWorkflow.Desktop.Infrastructure;
 using DocumentWorkflow.Desktop.Utils;
+using DocumentWorkflow.Utils;
 using Xunit;
 
 namespace DocumentWorkflow.Tests
@@ -30,6 +32,30 @@ namespace DocumentWorkflow.Tests
                 Thread.CurrentThread.CurrentCulture = culture;
                 Thread.CurrentThread.CurrentUICulture = culture;
             }
+        }
+
+        [Fact]
+        public void NoServerSettingRegistersNoClient()
+        {
+            var domain = TestEnvironment.DomainWithOwnConfig("brak");
+            try
+            {
+                domain.DoCallBack(StartWithoutServer);
+                Assert.Equal(false, domain.GetData("HasClient"));
+                Assert.Equal(true, domain.GetData("HasUserKeyInfo"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void StartWithoutServer()
+        {
+            DmsConfigurationManager.AppAssemblyName = "NoPerUserFile";
+            var bootstrapper = new AppBootstrapper();
+            AppDomain.CurrentDomain.SetData("HasClient", bootstrapper.ContainerInstance.GetRegistration(typeof(HttpClientEx)) != null);
+            AppDomain.CurrentDomain.SetData("HasUserKeyInfo", IoC.Get<IUserKeyInfo>() != null);
         }
     }
 }

@@ -18,19 +18,11 @@ namespace DocumentWorkflow.Tests
         [Fact]
         public void ProgramsOwnConfigIsReadWithoutPerUserFile()
         {
-            TestEnvironment.Init();
-            var config = Path.Combine(TestEnvironment.AppData, "own.config");
-            File.WriteAllText(config,
-                "<configuration><appSettings><add key=\"ServerUri\" value=\"brak\" /></appSettings></configuration>");
-            var domain = AppDomain.CreateDomain("own-config", null, new AppDomainSetup
-            {
-                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = config
-            });
+            var domain = TestEnvironment.DomainWithOwnConfig("http://127.0.0.1:8090/");
             try
             {
                 domain.DoCallBack(ReadOwnConfig);
-                Assert.Equal("brak", domain.GetData("ServerUri"));
+                Assert.Equal("http://127.0.0.1:8090/", domain.GetData("ServerUri"));
                 Assert.Null(domain.GetData("Missing"));
             }
             finally

@@ -36,6 +36,22 @@ namespace DocumentWorkflow.Tests
             DmsConfigurationManager.AppAssemblyName = AppAssemblyName;
         }
 
+        /// <summary>
+        /// A fresh AppDomain whose own .config sets ServerUri, for the case where the per-user file
+        /// does not exist (the source of settings is chosen once per AppDomain).
+        /// </summary>
+        public static AppDomain DomainWithOwnConfig(string serverUri)
+        {
+            var config = Path.Combine(AppData, "own.config");
+            File.WriteAllText(config,
+                "<configuration><appSettings><add key=\"ServerUri\" value=\"" + serverUri + "\" /></appSettings></configuration>");
+            return AppDomain.CreateDomain("own-config", null, new AppDomainSetup
+            {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = config
+            });
+        }
+
         private static StandInDmsServer server;
 
         public static void Init()
