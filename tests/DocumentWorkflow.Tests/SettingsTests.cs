@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using DocumentWorkflow.Utils;
 using Xunit;
 
