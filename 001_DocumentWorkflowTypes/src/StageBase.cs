@@ -361,9 +361,7 @@ namespace DocumentWorkflow.Types
             get { return _sendEmailSkipWorkOff; }
             set {
                 _sendEmailSkipWorkOff = value;
-                // The notification names SendEmailAtTime rather than SendEmailSkipWorkOff, so a
-                // binding to SendEmailSkipWorkOff is not told of this change.
-                NotifyOfPropertyChange(()=>this.SendEmailAtTime);
+                NotifyOfPropertyChange(()=>this.SendEmailSkipWorkOff);
             }
         }
         /// <summary>
@@ -417,9 +415,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _sendEmailToObserverSkipWorkOff = value;
-                // The notification names SendEmailToObserverAtTime rather than
-                // SendEmailToObserverSkipWorkOff.
-                NotifyOfPropertyChange(() => this.SendEmailToObserverAtTime);
+                NotifyOfPropertyChange(() => this.SendEmailToObserverSkipWorkOff);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using DocumentWorkflow.Types;
 using Xunit;
@@ -94,6 +95,12 @@ namespace DocumentWorkflow.Tests
             Assert.Equal(3, stage.PropagateToStageId);
             stage.PropagateToStage = new Stage { Id = 5 };
             Assert.Equal(5, stage.PropagateToStageId);
+
+            var changed = new List<string>();
+            stage.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            stage.SendEmailSkipWorkOff = true;
+            stage.SendEmailToObserverSkipWorkOff = true;
+            Assert.Equal(new[] { "SendEmailSkipWorkOff", "SendEmailToObserverSkipWorkOff" }, changed);
 
             stage.DefaultStage = new Stage { Id = 6, Name = "Akceptacja" };
             Assert.Equal(6, stage.DefaultStageId);
