@@ -29,35 +29,18 @@ namespace Caliburn.Micro
             }
         }
 
-        protected virtual IEnumerable<Assembly> SelectAssemblies()
-        {
-            return new[] { Assembly.GetEntryAssembly() };
-        }
+        protected abstract IEnumerable<Assembly> SelectAssemblies();
 
-        protected virtual void Configure()
-        {
-        }
+        protected abstract void Configure();
 
-        protected virtual object GetInstance(Type service, string key)
-        {
-            return Activator.CreateInstance(service);
-        }
+        protected abstract object GetInstance(Type service, string key);
 
-        protected virtual IEnumerable<object> GetAllInstances(Type service)
-        {
-            return new[] { Activator.CreateInstance(service) };
-        }
+        protected abstract IEnumerable<object> GetAllInstances(Type service);
 
-        protected virtual void BuildUp(object instance)
-        {
-        }
+        protected abstract void BuildUp(object instance);
 
-        protected virtual void OnStartup(object sender, StartupEventArgs e)
-        {
-        }
+        protected abstract void OnStartup(object sender, StartupEventArgs e);
 
-        protected virtual void OnExit(object sender, EventArgs e)
-        {
-        }
+        protected abstract void OnExit(object sender, EventArgs e);
     }
 }
