@@ -60,7 +60,7 @@ namespace DocumentWorkflow.Types
             {
                 _numberDecimal = value;
 
-                NotifyOfPropertyChange(() => ErpDocumentControl);
+                NotifyOfPropertyChange(() => NumberDecimal);
             }
         }
 
@@ -852,7 +852,7 @@ namespace DocumentWorkflow.Types
             {
                 _numberDecimal = value;
 
-                NotifyOfPropertyChange(()=>ErpDocumentControl);
+                NotifyOfPropertyChange(()=>NumberDecimal);
             }
         }
 

@@ -20,9 +20,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _maxLength = value;
-                // This raises ErpDocumentControl, not MaxLength, so MaxLength bindings are not
-                // refreshed by this setter. The same holds for MultiLine and ScrollBars.
-                NotifyOfPropertyChange(() => ErpDocumentControl);
+                NotifyOfPropertyChange(() => MaxLength);
             }
         }
 
@@ -40,7 +38,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _multiLine = value;
-                NotifyOfPropertyChange(() => ErpDocumentControl);
+                NotifyOfPropertyChange(() => MultiLine);
             }
         }
 
@@ -55,7 +53,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _scrollBars = value;
-                NotifyOfPropertyChange(() => ErpDocumentControl);
+                NotifyOfPropertyChange(() => ScrollBars);
             }
         }
 

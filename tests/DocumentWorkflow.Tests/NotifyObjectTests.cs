@@ -21,6 +21,26 @@ namespace DocumentWorkflow.Tests
         }
 
         [Fact]
+        public void ControlSettingsAnnounceTheirOwnNames()
+        {
+            var text = new TextWorkflowControl { Name = "uwagi" };
+            var real = new RealWorkflowControl { Name = "kurs" };
+            var decimalControl = new DecimalWorkflowControl { Name = "kwota" };
+            var events = new List<string>();
+            text.PropertyChanged += (s, e) => events.Add("text " + e.PropertyName);
+            real.PropertyChanged += (s, e) => events.Add("real " + e.PropertyName);
+            decimalControl.PropertyChanged += (s, e) => events.Add("decimal " + e.PropertyName);
+
+            text.MaxLength = 120;
+            text.MultiLine = 3;
+            text.ScrollBars = ScrollBarsType.Both;
+            real.NumberDecimal = 4;
+            decimalControl.NumberDecimal = 3;
+
+            Assert.Equal(new[] { "text MaxLength", "text MultiLine", "text ScrollBars", "real NumberDecimal", "decimal NumberDecimal" }, events);
+        }
+
+        [Fact]
         public void ValidationOfPropertiesAndObject()
         {
             var loginInfo = new LoginInfo { UserName = "jan" };
