@@ -71,9 +71,7 @@ namespace DocumentWorkflow.Types
         public bool IsHighlighted
         {
             get { return isHighlighted; }
-            // Raises the before-change notice, not the regular change notice, after the field is
-            // set.
-            set { isHighlighted = value; NotifyOfBeforePropertyChange(() => IsHighlighted); }
+            set { isHighlighted = value; NotifyOfPropertyChange(() => IsHighlighted); }
         }
 
         private int parentId;

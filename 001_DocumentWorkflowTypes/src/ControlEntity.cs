@@ -246,6 +246,8 @@ namespace DocumentWorkflow.Types
                 DKO_InitType = (byte)control.InitType;
                 DKO_InitSqlCompanyId = control.InitSqlCompanyId;
                 DKO_IsInitiatedEveryTime = control.IsInitiatedEveryTime;
+                DKO_InitOrder = control.InitOrder;
+                DKO_IsInit = control.IsInit;
             }
 
             if (workflowControl is ICalculableWorkflowControl)

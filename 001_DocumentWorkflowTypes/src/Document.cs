@@ -148,8 +148,8 @@ namespace DocumentWorkflow.Types
             else
             {
                 // On an editable document only controls bound to an ERP document field are locked,
-                // because those values come from the ERP system.
-                if (IsUserStage || IsNew)
+                // because those values come from the ERP system; a lock makes it read-only.
+                if ((IsUserStage || IsNew) && !IsLocked)
                 {
                     controls =
                         Controls.Select(e => e.Control)

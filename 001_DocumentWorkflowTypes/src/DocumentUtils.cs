@@ -903,14 +903,14 @@ namespace DocumentWorkflow.Types
 				}
 			}
 
-			// A description missing only on the workflow side goes to the else branch and its
-			// comparison is called on a null description.
+			// Descriptions are compared only when the workflow side has one; a description missing
+			// on both sides is no difference.
 			if ((xlData.ErpXLDocumentWithAD == null || xlData.ErpXLDocumentWithAD.AnalyticalDescription == null)
 				&& data.ErpXLDocumentWithAD.AnalyticalDescription != null)
 			{
 				summary.AnalyticalDescriptionDifferences.Messages.Add("Opis analityczny dokumentu nie istnieje w XL");
 			}
-			else
+			else if (data.ErpXLDocumentWithAD.AnalyticalDescription != null)
 			{
 				var xlAD = xlData.ErpXLDocumentWithAD.AnalyticalDescription;
 				var ad = data.ErpXLDocumentWithAD.AnalyticalDescription;
@@ -1277,12 +1277,12 @@ namespace DocumentWorkflow.Types
 
 			foreach (var c in controls.Where(c => c.Control.GetControlType() == ControlType.DateTime))
 			{
-				// Assumes DateTime controls carry DateTimeWorkflowControl and
-				// DateTimeWorkflowControlValue. Another value type makes cValueObj null.
+				// Assumes DateTime controls carry DateTimeWorkflowControl; a missing value object
+				// is written as NULL.
 				var control = c._control as DateTimeWorkflowControl;
 				var cValueObj = c._value as DateTimeWorkflowControlValue;
 				var value = "";
-				if (cValueObj.Value.HasValue)
+				if (cValueObj != null && cValueObj.Value.HasValue)
 				{
 					var format = control.DateAndTime ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd";
 					if (cValueObj.Value.HasValue)
@@ -1363,7 +1363,7 @@ namespace DocumentWorkflow.Types
 				int? type = null;
 				if (c.Control.GetControlType().Equals(ControlType.AnalyticalDescription))
 				{
-					if (c.Value.HasValue())
+					if (c.Value != null && c.Value.HasValue())
 					{
 						documentId = ((AnalyticalDescriptionWorkflowControlValue)c.Value).DocumentId;
 					}
@@ -1371,7 +1371,7 @@ namespace DocumentWorkflow.Types
 				}
 				else if (c.Control.GetControlType().Equals(ControlType.ERPDocument))
 				{
-					if (c.Value.HasValue())
+					if (c.Value != null && c.Value.HasValue())
 					{
 						documentId = ((ErpDocumentWorkflowControlValue)c.Value).Id;
 					}
@@ -1379,7 +1379,7 @@ namespace DocumentWorkflow.Types
 				}
 				else if (c.Control.GetControlType().Equals(ControlType.ERPContractor))
 				{
-					if (c.Value.HasValue())
+					if (c.Value != null && c.Value.HasValue())
 					{
 						documentId = ((ContractorWorkflowControlValue)c.Value).Id;
 					}
@@ -1389,7 +1389,7 @@ namespace DocumentWorkflow.Types
 				}
 				else if (c.Control.GetControlType().Equals(ControlType.ERPArticle))
 				{
-					if (c.Value.HasValue())
+					if (c.Value != null && c.Value.HasValue())
 					{
 						documentId = ((ArticleWorkflowControlValue)c.Value).Id;
 					}
@@ -1415,11 +1415,11 @@ namespace DocumentWorkflow.Types
 
 			foreach (var c in controls.Where(c => c.Control.GetControlType() == ControlType.CustomAction))
 			{
-				int? exe = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ExecutableFileResult : null;
-				int? iis = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ExecutableIISFileResult : null;
-				int? erp = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ERPStoredProcedureResult : null;
-				int? dms = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).DMSProcedureResult : null;
-				string cs = c.Value.HasValue() ? ((CustomActionControlValue)c.Value).CsScriptResult : null;
+				int? exe = c.Value != null && c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ExecutableFileResult : null;
+				int? iis = c.Value != null && c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ExecutableIISFileResult : null;
+				int? erp = c.Value != null && c.Value.HasValue() ? ((CustomActionControlValue)c.Value).ERPStoredProcedureResult : null;
+				int? dms = c.Value != null && c.Value.HasValue() ? ((CustomActionControlValue)c.Value).DMSProcedureResult : null;
+				string cs = c.Value != null && c.Value.HasValue() ? ((CustomActionControlValue)c.Value).CsScriptResult : null;
 
 				result.Add(new ControlNameAndValueTable
 				{
@@ -1465,16 +1465,15 @@ namespace DocumentWorkflow.Types
 		}
 
 		/// <summary>
-		/// A control counts as missing when it is required and has a value object without a value,
-		/// or when its required confirmations are not given. A null value is not counted by the
-		/// first rule.
+		/// A control counts as missing when it is required and has no value, or when its required
+		/// confirmations are not given.
 		/// </summary>
 		public static List<WorkflowControlWithValue> GetRequiredControlsWithoutValue(IEnumerable<WorkflowControlWithValue> controls) {
-            return controls.Where(c => c.Control.IsRequired == 1 && c.Value != null && !c.Value.HasValue()
+            return controls.Where(c => c.Control.IsRequired == 1 && (c.Value == null || !c.Value.HasValue())
                 || (c.Control is IDocumentConfirmableControl && (c.Control as IDocumentConfirmableControl).HasRequiredContentConfirmTerms()
-                    && !(c.Value as IHasDocumentConfirmsProperties).IsConfirmedInContentTerms) 
+                    && (c.Value as IHasDocumentConfirmsProperties)?.IsConfirmedInContentTerms != true) 
                 || (c.Control is IDocumentConfirmableControl && (c.Control as IDocumentConfirmableControl).HasRequiredIntegrityAndAccountsConfirmTerms() 
-                    && !(c.Value as IHasDocumentConfirmsProperties).IsConfirmedInIntegrityAndAccountsTerms)).ToList();
+                    && (c.Value as IHasDocumentConfirmsProperties)?.IsConfirmedInIntegrityAndAccountsTerms != true)).ToList();
         }
 	}
 }

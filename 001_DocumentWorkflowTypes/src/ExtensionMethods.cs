@@ -32,7 +32,7 @@ namespace DocumentWorkflow.Types
             XmlSerializer xsSubmit = new XmlSerializer(obj.GetType());
             var stream = new System.IO.MemoryStream();
             xsSubmit.Serialize(stream, obj);
-            return Encoding.ASCII.GetString(stream.ToArray());
+            return Encoding.UTF8.GetString(stream.ToArray());
         }
 
         public static string GetDecodedVersion(this Encoding encoding, string value)

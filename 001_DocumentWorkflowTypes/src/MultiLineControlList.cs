@@ -42,7 +42,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 values = value;
-                NotifyOfBeforePropertyChange(() => Values);
+                NotifyOfPropertyChange(() => Values);
             }
         }
 

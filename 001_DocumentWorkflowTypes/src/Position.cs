@@ -50,9 +50,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _relatedEmployees = value;
-                // This raises the before-change notification rather than NotifyOfPropertyChange,
-                // unlike the other setters.
-                NotifyOfBeforePropertyChange(() => RelatedEmployees);
+                NotifyOfPropertyChange(() => RelatedEmployees);
             }
         }
 

@@ -26,9 +26,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _relatedControls = value;
-                // Only the before-change notification is raised here, not NotifyOfPropertyChange,
-                // so bindings are not told about the new collection.
-                NotifyOfBeforePropertyChange(() => RelatedControls);
+                NotifyOfPropertyChange(() => RelatedControls);
             }
         }
 

@@ -228,9 +228,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _setInERPXLTimetable = value;
-                // These three setters raise the before-change notification after assigning, not
-                // the after-change one.
-                NotifyOfBeforePropertyChange(() => SetInERPXLTimetable);
+                NotifyOfPropertyChange(() => SetInERPXLTimetable);
             }
         }
 
@@ -240,7 +238,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _position = value;
-                NotifyOfBeforePropertyChange(() => Position);
+                NotifyOfPropertyChange(() => Position);
             }
         }
 
@@ -250,7 +248,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _isReturnFromStage = value;
-                NotifyOfBeforePropertyChange(() => IsReturnFromStage);
+                NotifyOfPropertyChange(() => IsReturnFromStage);
             }
         }
 

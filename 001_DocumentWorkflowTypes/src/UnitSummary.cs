@@ -26,8 +26,7 @@ namespace DocumentWorkflow.Types
 
         public override int GetHashCode()
         {
-            // Includes IsBase although Equals ignores it, so two equal units may hash differently.
-            return string.Format("{0}_{1}", IsBase, Name).GetHashCode();
+            return string.Format("{0}", Name).GetHashCode();
         }
 
         public override bool Equals(object obj)

@@ -50,8 +50,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _relatedControls = value;
-                // Only the before-change notification is raised when the collection is replaced.
-                NotifyOfBeforePropertyChange(() => RelatedControls);
+                NotifyOfPropertyChange(() => RelatedControls);
             }
         }
 

@@ -39,10 +39,10 @@ namespace DocumentWorkflow.Tests
             {
                 ColumnName = "kol", SqlQuery = "select 1", InitType = WorkflowControlInitType.SqlQuery, InitSqlCompanyId = 2,
                 IsInitiatedEveryTime = true, RelatedControls = relations, ValueExpression = "[a]+1",
-                ExpressionEngineType = ExpressionEngineType.CsScript, CsScriptUserChange = "user();"
+                ExpressionEngineType = ExpressionEngineType.CsScript, CsScriptUserChange = "user();", InitOrder = 2, IsInit = true
             });
-            Assert.Equal(new object[] { "kol", "select 1", WorkflowControlInitType.SqlQuery, 2, true, "[a]+1", ExpressionEngineType.CsScript, "user();" },
-                new object[] { integer.ColumnName, integer.SqlQuery, integer.InitType, integer.InitSqlCompanyId, integer.IsInitiatedEveryTime, integer.ValueExpression, integer.ExpressionEngineType, integer.CsScriptUserChange });
+            Assert.Equal(new object[] { "kol", "select 1", WorkflowControlInitType.SqlQuery, 2, true, "[a]+1", ExpressionEngineType.CsScript, "user();", 2, true },
+                new object[] { integer.ColumnName, integer.SqlQuery, integer.InitType, integer.InitSqlCompanyId, integer.IsInitiatedEveryTime, integer.ValueExpression, integer.ExpressionEngineType, integer.CsScriptUserChange, integer.InitOrder, integer.IsInit });
             Assert.Equal(new[] { 7 }, integer.RelatedControls.Select(r => r.Id));
             Assert.Equal(new[] { 70 }, integer.RelatedControls.Select(r => r.RelationId));
 

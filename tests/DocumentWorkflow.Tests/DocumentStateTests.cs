@@ -70,6 +70,11 @@ namespace DocumentWorkflow.Tests
             locked.ComputeReadOnlyForControls(1);
             Assert.True(own.ReadOnly);
 
+            var lockedOutsideRepository = Form(true, out _, out own, out _);
+            lockedOutsideRepository.IsLocked = true;
+            lockedOutsideRepository.ComputeReadOnlyForControls(1);
+            Assert.True(own.ReadOnly);
+
             var approval = Form(true, out _, out own, out _);
             approval.ApprovalStage = new StageSummary();
             approval.ComputeReadOnlyForControls(1);

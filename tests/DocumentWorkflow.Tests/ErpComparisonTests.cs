@@ -105,6 +105,10 @@ namespace DocumentWorkflow.Tests
                 DocumentUtils.GetErpXLDocumentAndOAComparisonSummary(noDescription, workflow, WorkMode.ForElement, 1521).AnalyticalDescriptionDifferences.Messages);
             Assert.Equal("Opis analityczny dokumentu nie istnieje w XL\n", DocumentUtils.GetErpXLDocumentsComparisonMessage(
                 DocumentUtils.CompareErpXLDocumentData(noDescription, workflow, WorkMode.ForElement, false)));
+
+            var workflowWithoutDescription = Data("PLN", new[] { 1m }, "IT");
+            workflowWithoutDescription.ErpXLDocumentWithAD.AnalyticalDescription = null;
+            Assert.Null(DocumentUtils.GetErpXLDocumentAndOAComparisonSummary(noDescription, workflowWithoutDescription, WorkMode.ForElement, 1521));
         }
 
         [Fact]

@@ -130,16 +130,21 @@ namespace DocumentWorkflow.Tests
                 With(new ListWorkflowControl(), new ListWorkflowControlValue { Value = new ListControlValue { Id = 3, Name = "C" } }, "lista"),
                 With(new ErpDocumentWorkflowControl { Type = 2033 }, new ErpDocumentWorkflowControlValue { Id = 77, Number = "FS/1" }, "dok"),
                 With(new ErpContractorWorkflowControl(), new ContractorWorkflowControlValue(), "knt"),
-                With(new CustomActionControl(), new CustomActionControlValue { ExecutableFileResult = 1, ExecutableIISFileResult = 2, CsScriptResult = "ok" }, "akcja")
+                With(new CustomActionControl(), new CustomActionControlValue { ExecutableFileResult = 1, ExecutableIISFileResult = 2, CsScriptResult = "ok" }, "akcja"),
+                With(new DateTimeWorkflowControl(), null, "pusta"),
+                With(new ErpArticleWorkflowControl(), null, "tow"),
+                With(new CustomActionControl(), null, "akcja2")
             };
 
             var quoted = DocumentUtils.PrepareControlsNameWithValuesCollection(controls).Select(c => c.ToString()).ToList();
             Assert.Equal(new[]
             {
-                "ilosc - 7", "opis - 'abc'", "data - '2026-05-04'", "czas - '2026-05-04 13:14:15'", "brak - NULL", "flaga - 1",
+                "ilosc - 7", "opis - 'abc'", "data - '2026-05-04'", "czas - '2026-05-04 13:14:15'", "brak - NULL", "pusta - NULL", "flaga - 1",
                 "lista_id - 3", "lista_VALUE - 'C'", "lista - 'C'", "lista_MODE - 1",
                 "dok_GIDNUMER - 77", "dok_GIDTYP - 2033", "dok - FS/1", "knt_GIDNUMER - NULL", "knt_GIDTYP - 32", "knt - ",
-                "akcja_EXE - 1", "akcja_IISEXE - 2", "akcja_ERP - NULL", "akcja_DMS - NULL", "akcja_CSSCRIPT - ok"
+                "tow_GIDNUMER - NULL", "tow_GIDTYP - 16", "tow - ",
+                "akcja_EXE - 1", "akcja_IISEXE - 2", "akcja_ERP - NULL", "akcja_DMS - NULL", "akcja_CSSCRIPT - ok",
+                "akcja2_EXE - NULL", "akcja2_IISEXE - NULL", "akcja2_ERP - NULL", "akcja2_DMS - NULL", "akcja2_CSSCRIPT - NULL"
             }, quoted);
             var plain = DocumentUtils.PrepareControlsNameWithValuesCollection(controls, true);
             Assert.Contains(new ControlNameAndValueTable { Name = "opis", Value = "abc" }, plain);
@@ -163,12 +168,14 @@ namespace DocumentWorkflow.Tests
             var emptyRequired = With(new IntWorkflowControl { IsRequired = 1 }, new IntWorkflowControlValue());
             var filledRequired = With(new IntWorkflowControl { IsRequired = 1 }, new IntWorkflowControlValue { Value = 1 });
             var emptyOptional = With(new IntWorkflowControl(), new IntWorkflowControlValue());
+            var nullRequired = With(new IntWorkflowControl { IsRequired = 1 }, null);
             var confirmation = new List<ControlVariantOptions> { new ControlVariantOptions { DKOVariant = ControlVariant.ConfirmOfContent, Required = true } };
             var unconfirmed = With(new ErpDocumentWorkflowControl { ControlVariantsOptions = confirmation }, new ErpDocumentWorkflowControlValue { Id = 1 });
             var confirmed = With(new ErpDocumentWorkflowControl { ControlVariantsOptions = confirmation }, new ErpDocumentWorkflowControlValue { Id = 1, IsConfirmedInContentTerms = true });
+            var unconfirmedWithoutValue = With(new ErpDocumentWorkflowControl { ControlVariantsOptions = confirmation }, null);
 
-            Assert.Equal(new[] { emptyRequired, unconfirmed },
-                DocumentUtils.GetRequiredControlsWithoutValue(new[] { emptyRequired, filledRequired, emptyOptional, unconfirmed, confirmed }));
+            Assert.Equal(new[] { emptyRequired, nullRequired, unconfirmed, unconfirmedWithoutValue },
+                DocumentUtils.GetRequiredControlsWithoutValue(new[] { emptyRequired, filledRequired, emptyOptional, nullRequired, unconfirmed, confirmed, unconfirmedWithoutValue }));
         }
     }
 }

@@ -38,6 +38,15 @@ namespace DocumentWorkflow.Tests
             decimalControl.NumberDecimal = 3;
 
             Assert.Equal(new[] { "text MaxLength", "text MultiLine", "text ScrollBars", "real NumberDecimal", "decimal NumberDecimal" }, events);
+
+            var tableList = new MultiLineControlList();
+            var position = new Position();
+            events.Clear();
+            tableList.PropertyChanged += (s, e) => events.Add("list " + e.PropertyName);
+            position.PropertyChanged += (s, e) => events.Add("position " + e.PropertyName);
+            tableList.Values = new System.Collections.ObjectModel.ObservableCollection<ListControlValue>();
+            position.RelatedEmployees = new System.Collections.ObjectModel.ObservableCollection<EmployeeSummary>();
+            Assert.Equal(new[] { "list Values", "position RelatedEmployees" }, events);
         }
 
         [Fact]

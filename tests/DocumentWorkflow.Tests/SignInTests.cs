@@ -1,3 +1,5 @@
+using System.Net;
+using System.Text;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using DocumentWorkflow.Desktop;
@@ -6,6 +8,7 @@ using DocumentWorkflow.Desktop.Infrastructure;
 using DocumentWorkflow.Desktop.Utils;
 using DocumentWorkflow.Helpers;
 using DocumentWorkflow.Types;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace DocumentWorkflow.Tests
@@ -61,6 +64,41 @@ namespace DocumentWorkflow.Tests
             }
             Assert.Equal(LoginError.UnknownLicenseError, await LoginHelper.LoginAsync(Jan()));
             Assert.Equal(LoginError.InvalidLoginOrPassword, await LoginHelper.LoginAsync(Jan("wrong"), true));
+        }
+
+        private static async Task<object> Answer(string json)
+        {
+            var uri = "http://127.0.0.1:" + TestEnvironment.FreePort() + "/";
+            var listener = new HttpListener();
+            listener.Prefixes.Add(uri);
+            listener.Start();
+            try
+            {
+                var reply = listener.GetContextAsync().ContinueWith(t =>
+                {
+                    var body = Encoding.UTF8.GetBytes(json);
+                    t.Result.Response.OutputStream.Write(body, 0, body.Length);
+                    t.Result.Response.Close();
+                });
+                var result = await new HttpClientEx(uri).GetAsyncEx<object>("api/value");
+                await reply;
+                return result;
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task ResponseTypeNamesResolveOnlyToTheLibrarysTypes()
+        {
+            var dimension = Assert.IsType<IdWithName>(await Answer("{\"$type\":\"DocumentWorkflow.Types.IdWithName, DocumentWorkflow.Types\",\"Id\":3,\"Name\":\"Dział\"}"));
+            Assert.Equal("Dział", dimension.Name);
+            var list = Assert.IsType<System.Collections.Generic.List<IdWithName>>(await Answer(
+                "{\"$type\":\"System.Collections.Generic.List`1[[DocumentWorkflow.Types.IdWithName, DocumentWorkflow.Types]], mscorlib\",\"$values\":[{\"Id\":1}]}"));
+            Assert.Equal(1, list[0].Id);
+            await Assert.ThrowsAsync<JsonSerializationException>(() => Answer("{\"$type\":\"System.Text.StringBuilder, mscorlib\"}"));
         }
 
         [Fact]

@@ -87,6 +87,7 @@ namespace DocumentWorkflow.Tests
             var item = row.ToErpXLCommercialDocumentItem(false);
             Assert.Equal(new object[] { 4, "SRUBA-M8", 3m, 2.5m, "szt", "zw", row.MappingID },
                 new object[] { item.Product.Id, item.Product.Code, item.Quantity, item.Price, item.Unit.Name, item.TaxRate.Alias, item.MappedPosition });
+            Assert.Single(new HashSet<UnitSummary> { item.Unit, new UnitSummary { Name = "szt", IsBase = true } });
 
             var avista = row.ToErpXLCommercialDocumentItem(true);
             Assert.Equal("SRUBA-M8", avista.Product.Name);

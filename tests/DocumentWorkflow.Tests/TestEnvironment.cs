@@ -23,11 +23,7 @@ namespace DocumentWorkflow.Tests
 
         static TestEnvironment()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            ServerUri = "http://127.0.0.1:" + port;
+            ServerUri = "http://127.0.0.1:" + FreePort();
 
             Directory.CreateDirectory(Path.Combine(AppData, "DalnerixDMS"));
             File.WriteAllText(Path.Combine(AppData, "DalnerixDMS", AppAssemblyName + ".config"),
@@ -50,6 +46,15 @@ namespace DocumentWorkflow.Tests
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ConfigurationFile = config
             });
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         private static StandInDmsServer server;

@@ -16,7 +16,7 @@ namespace DocumentWorkflow.Types.Utils
 			if (clearText == null)
 				return null;
 
-			string EncryptionKey = "ENCRYPTION_KEY_PLACEHOLDER";
+			string EncryptionKey = key ?? "ENCRYPTION_KEY_PLACEHOLDER";
 			byte[] clearBytes = Encoding.Unicode.GetBytes(clearText);
 			using (Aes encryptor = Aes.Create())
 			{
@@ -43,7 +43,7 @@ namespace DocumentWorkflow.Types.Utils
 			if (cipherText == null)
 				return null;
 
-            string EncryptionKey = "ENCRYPTION_KEY_PLACEHOLDER";
+            string EncryptionKey = key ?? "ENCRYPTION_KEY_PLACEHOLDER";
 			cipherText = cipherText.Replace(" ", "+");
 			byte[] cipherBytes = Convert.FromBase64String(cipherText);
 			using (Aes encryptor = Aes.Create())

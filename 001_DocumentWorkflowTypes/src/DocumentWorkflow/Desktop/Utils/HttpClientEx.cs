@@ -12,6 +12,7 @@ using DocumentWorkflow.Desktop.Helpers;
 using DocumentWorkflow.Helpers;
 using DocumentWorkflow.Types;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 
 
 
@@ -49,6 +50,7 @@ namespace DocumentWorkflow.Desktop.Utils
                     new MediaTypeWithQualityHeaderValue("application/json"));
             _httpClient.Timeout = TimeSpan.FromMinutes(10);
             formatter.SerializerSettings.TypeNameHandling = TypeNameHandling.Auto;
+            formatter.SerializerSettings.SerializationBinder = new LibraryTypesBinder();
             formatter.SerializerSettings.PreserveReferencesHandling = PreserveReferencesHandling.All;
         }
 
@@ -61,6 +63,7 @@ namespace DocumentWorkflow.Desktop.Utils
                     new MediaTypeWithQualityHeaderValue("application/json"));
             _httpClient.Timeout = TimeSpan.FromMinutes(10);
             formatter.SerializerSettings.TypeNameHandling = TypeNameHandling.Auto;
+            formatter.SerializerSettings.SerializationBinder = new LibraryTypesBinder();
             formatter.SerializerSettings.PreserveReferencesHandling = PreserveReferencesHandling.All;
         }
 
@@ -263,6 +266,31 @@ namespace DocumentWorkflow.Desktop.Utils
         public async Task<string> GetStringAsync(string uri)
         {
             return await _httpClient.GetStringAsync(uri);
+        }
+
+        /// <summary>
+        /// Resolves type names embedded in the server's JSON only to this library's types, to
+        /// strings and framework value types, and to arrays and collections of those.
+        /// </summary>
+        private class LibraryTypesBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException(string.Format("Type {0} is not allowed in a server response.", type));
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                var known = type.Assembly == typeof(HttpClientEx).Assembly || type == typeof(string)
+                    || type.IsValueType && type.Assembly == typeof(object).Assembly
+                    || type.IsGenericType && type.Namespace.StartsWith("System.Collections");
+                return known && type.GetGenericArguments().All(IsAllowed);
+            }
         }
     }
 }

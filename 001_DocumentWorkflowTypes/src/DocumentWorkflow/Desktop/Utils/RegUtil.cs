@@ -17,16 +17,16 @@ namespace DocumentWorkflow.Desktop.Utils
             string[] keys = RegPath.Split(delimit);
             RegistryKey[] regKeys = new RegistryKey[RegPath.Length + 1];
             regKeys[0] = SelectKey(Key);
-            for (int i = 0; i < keys.Length; i++)
-            {
-                regKeys[i + 1] = regKeys[i].OpenSubKey(keys[i], true);
-                if (regKeys[i + 1] == null)
-                {
-                    regKeys[i + 1] = regKeys[i].CreateSubKey(keys[i]);
-                }
-            }
             try
             {
+                for (int i = 0; i < keys.Length; i++)
+                {
+                    regKeys[i + 1] = regKeys[i].OpenSubKey(keys[i], true);
+                    if (regKeys[i + 1] == null)
+                    {
+                        regKeys[i + 1] = regKeys[i].CreateSubKey(keys[i]);
+                    }
+                }
                 regKeys[keys.Length].SetValue(KeyName, KeyValue);
             }
             catch (NullReferenceException)
@@ -36,6 +36,15 @@ namespace DocumentWorkflow.Desktop.Utils
             catch (UnauthorizedAccessException)
             {
                 return REG_ERR_SECURITY;
+            }
+            catch (System.Security.SecurityException)
+            {
+                return REG_ERR_SECURITY;
+            }
+            finally
+            {
+                for (int i = 1; i <= keys.Length; i++)
+                    regKeys[i]?.Close();
             }
 
             return 0;
@@ -57,6 +66,8 @@ namespace DocumentWorkflow.Desktop.Utils
                         val = regKeys[i + 1].GetValue(KeyName, DefaultValue);
                
             }
+            for (int i = 1; i <= keys.Length; i++)
+                regKeys[i]?.Close();
             if (val == null)
                 val = DefaultValue;
             return val;
@@ -83,7 +94,8 @@ namespace DocumentWorkflow.Desktop.Utils
                 }
 
             }
-           
+            for (int i = 1; i <= keys.Length; i++)
+                regKeys[i]?.Close();
             return val;
         }
 
