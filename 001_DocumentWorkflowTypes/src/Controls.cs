@@ -380,7 +380,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _relatedControls = value;
-                NotifyOfBeforePropertyChange(() => RelatedControls);
+                NotifyOfPropertyChange(() => RelatedControls);
             }
         }
 
@@ -694,7 +694,7 @@ namespace DocumentWorkflow.Types
             {
                 _title = value;
 
-                NotifyOfBeforePropertyChange(() => Title);
+                NotifyOfPropertyChange(() => Title);
             }
         }
 

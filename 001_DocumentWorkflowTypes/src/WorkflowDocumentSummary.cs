@@ -15,8 +15,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 _hasPermissions = value;
-                // Raises the "before" notification after the field is set.
-                NotifyOfBeforePropertyChange(() => HasPermissions);
+                NotifyOfPropertyChange(() => HasPermissions);
             }
         }
         /// <summary>
