@@ -670,7 +670,7 @@ namespace DocumentWorkflow.Types
                     var purchaseTypeName = doc.PurchaseType?.Name;
                     var primaryPositionName = !String.IsNullOrEmpty(purchaseTypeName) ? purchaseTypeName : "Towar";
 
-                    // korekta avisty z wartością zerową nie generuje pozycji opisu analitycznego
+                    // korekta brararen z wartością zerową nie generuje pozycji opisu analitycznego
                     if (!(document.DocumentTypeId == 1530 && doc.TotalNetAmount == 0))
                     {
     					positions.Add(new AnalyticalDescriptionItemPosition { Name = String.Format("{0}_{1}", DocumentStr, primaryPositionName)});
@@ -808,10 +808,10 @@ namespace DocumentWorkflow.Types
 
                         // An allocation item with a position overrides any name set from a
                         // commercial or accrual item above.
-                        var accessibleADItem = element.ElementItem as AnalyticalDescriptionItem;
-						if (accessibleADItem != null && accessibleADItem.Position != null)
+                        var analyticalDescriptionItem = element.ElementItem as AnalyticalDescriptionItem;
+						if (analyticalDescriptionItem != null && analyticalDescriptionItem.Position != null)
 						{
-							difference.ElementName = accessibleADItem.Position.ToString();
+							difference.ElementName = analyticalDescriptionItem.Position.ToString();
 						}
 
                         // Elements present on both sides list field differences; an element
@@ -934,7 +934,7 @@ namespace DocumentWorkflow.Types
 		/// </summary>
 		public static Dictionary<string, List<Variance>> CompareErpXLDocumentData(ErpXLDocumentData xlData, ErpXLDocumentData data, AnalyticalDescriptionControl.WorkModeType workMode, bool isBrararen)
 		{
-			var vatVariance = new List<Variance>(); 
+			var variances = new List<Variance>(); 
 			var diffXL = new Dictionary<string, List<Variance>>();
 			
 			if (xlData == null && data == null)
@@ -950,10 +950,10 @@ namespace DocumentWorkflow.Types
 			var xlDoc = xlData.ErpXLDocumentWithAD.Document;
 			var doc = data.ErpXLDocumentWithAD.Document;
 
-			vatVariance = xlDoc.DetailedCompare(doc, workMode, isBrararen);
-			if (vatVariance.Count > 0)
+			variances = xlDoc.DetailedCompare(doc, workMode, isBrararen);
+			if (variances.Count > 0)
 			{
-				diffXL.Add("Dokument", vatVariance);
+				diffXL.Add("Dokument", variances);
 			}
 
 			var xlApiProperties = xlData.ApiPropertiesValues;
@@ -968,7 +968,7 @@ namespace DocumentWorkflow.Types
 				}
 				else
 				{
-					vatVariance = new List<Variance>();
+					variances = new List<Variance>();
 					foreach (var prop in xlApiProperties.Keys)
 					{
 						var xlValue = xlApiProperties[prop];
@@ -978,13 +978,13 @@ namespace DocumentWorkflow.Types
 							|| (xlValue is string && value is string && (string)xlValue != (string)value)
 							|| (!(xlValue is DateTime) && !(xlValue is string) && !(value is DateTime) && !(value is string) && !object.Equals(xlValue, value)))
 						{
-							vatVariance.Add(new Variance { Property = prop, Value1 = xlValue, Value2 = value });
+							variances.Add(new Variance { Property = prop, Value1 = xlValue, Value2 = value });
 						}
 					}
 
-					if (vatVariance.Count > 0)
+					if (variances.Count > 0)
 					{
-						diffXL.Add("Mapowane pola API", vatVariance);
+						diffXL.Add("Mapowane pola API", variances);
 					}
 				}
 			}
@@ -999,10 +999,10 @@ namespace DocumentWorkflow.Types
 			{
 				var xlAD = xlData.ErpXLDocumentWithAD.AnalyticalDescription;
 				var ad = data.ErpXLDocumentWithAD.AnalyticalDescription;
-				vatVariance = xlAD.DetailedCompare(ad, workMode, isBrararen);
-				if (vatVariance.Count > 0)
+				variances = xlAD.DetailedCompare(ad, workMode, isBrararen);
+				if (variances.Count > 0)
 				{
-					diffXL.Add("Opis analityczny", vatVariance);
+					diffXL.Add("Opis analityczny", variances);
 				}
 			}
 

@@ -29,9 +29,9 @@ namespace DocumentWorkflow.Types
 
         public static string SerializeToXmlString(this object obj)
         {
-            XmlSerializer xsSubmit = new XmlSerializer(obj.GetType());
+            XmlSerializer serializer = new XmlSerializer(obj.GetType());
             var stream = new System.IO.MemoryStream();
-            xsSubmit.Serialize(stream, obj);
+            serializer.Serialize(stream, obj);
             return Encoding.UTF8.GetString(stream.ToArray());
         }
 

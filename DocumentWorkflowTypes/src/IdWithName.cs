@@ -42,8 +42,8 @@ namespace DocumentWorkflow.Types
             if (obj == null || this.GetType() != obj.GetType())
                 return false;
 
-            IdWithName pacp = obj as IdWithName;
-            return Id == pacp.Id && Name == pacp.Name;
+            IdWithName other = obj as IdWithName;
+            return Id == other.Id && Name == other.Name;
         }
 
         protected virtual void OnNameChanged()

@@ -24,13 +24,13 @@ namespace DocumentWorkflow.Types
             }
         }
 
-        private WorkflowControlInitType _intiType;
+        private WorkflowControlInitType _initType;
         public WorkflowControlInitType InitType
         {
-            get { return _intiType; }
+            get { return _initType; }
             set
             {
-                _intiType = value;
+                _initType = value;
                 NotifyOfPropertyChange(() => InitType);
             }
         }

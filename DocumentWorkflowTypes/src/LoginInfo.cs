@@ -56,13 +56,13 @@ namespace DocumentWorkflow.Types
             }
         }
 
-        private string _movileDeviceId;
+        private string _mobileDeviceId;
         public string MobileDeviceId
         {
-            get { return _movileDeviceId; }
+            get { return _mobileDeviceId; }
             set
             {
-                _movileDeviceId = value;
+                _mobileDeviceId = value;
                 NotifyOfPropertyChange(() => MobileDeviceId);
             }
         }

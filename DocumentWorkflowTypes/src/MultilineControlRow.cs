@@ -249,12 +249,12 @@ namespace DocumentWorkflow.Types
 
         /// <summary>
         /// Builds an ERP commercial document item from the fields whose column maps to an ERP
-        /// field. When isAvista is true, Product, Unit and TaxRate start as empty objects rather
+        /// field. When isBrararen is true, Product, Unit and TaxRate start as empty objects rather
         /// than null.
         /// </summary>
-        public ErpXLCommercialDocumentItem ToErpXLCommercialDocumentItem(bool isAvista)
+        public ErpXLCommercialDocumentItem ToErpXLCommercialDocumentItem(bool isBrararen)
         {
-            var result = isAvista ? new ErpXLCommercialDocumentItem
+            var result = isBrararen ? new ErpXLCommercialDocumentItem
             {
                 Product = new ProductSummary(),
                 Unit = new UnitSummary(),
@@ -271,10 +271,10 @@ namespace DocumentWorkflow.Types
                 {
                     case ErpDocumentMappedField.Article:
                         {
-                            // Avista takes the article's display text as the product name;
+                            // Brararen takes the article's display text as the product name;
                             // otherwise the article id and name become the product Id and Code,
                             // with a missing id giving 0.
-                            if (isAvista)
+                            if (isBrararen)
                                 result.Product = new ProductSummary { Name = field.Value.ToString() };
                             else
                                 result.Product = new ProductSummary

@@ -10,7 +10,7 @@ namespace DocumentWorkflow.Types
         /// so the two must be written through the properties, not the fields.
         /// </summary>
         private WorkflowControlInitType _initType;
-        private WorkflowControlIdentifierType _initiIdentifierType;
+        private WorkflowControlIdentifierType _initIdentifierType;
         /// <summary>
         /// Company context for the initialisation SQL; null means no company is chosen. Its backing
         /// field is declared at the bottom of the class.
@@ -50,10 +50,10 @@ namespace DocumentWorkflow.Types
 
         public WorkflowControlIdentifierType InitIdentifierType
         {
-            get { return _initiIdentifierType; }
+            get { return _initIdentifierType; }
             set
             {
-                _initiIdentifierType = value;
+                _initIdentifierType = value;
                 NotifyOfPropertyChange(() => InitIdentifierType);
             }
         }

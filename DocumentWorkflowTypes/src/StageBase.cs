@@ -506,13 +506,13 @@ namespace DocumentWorkflow.Types
         /// <summary>
         /// Разрешить сотруднику изменять срок исполнения задачи на текущем этапе.
         /// </summary>
-        private bool _allowTaskChangeRealisationTimeLimitOnCurrentStage;
+        private bool _allowChangeTaskRealisationTimeLimitOnCurrentStage;
         public bool AllowChangeTaskRealisationTimeLimitOnCurrentStage
         { 
-            get { return _allowTaskChangeRealisationTimeLimitOnCurrentStage;}
+            get { return _allowChangeTaskRealisationTimeLimitOnCurrentStage;}
             set
             {
-                _allowTaskChangeRealisationTimeLimitOnCurrentStage = value;
+                _allowChangeTaskRealisationTimeLimitOnCurrentStage = value;
                 NotifyOfPropertyChange(()=>this.AllowChangeTaskRealisationTimeLimitOnCurrentStage);
             }
         }
@@ -520,13 +520,13 @@ namespace DocumentWorkflow.Types
         /// <summary>
         /// Разрешает сотруднику изменть срок исполнения задачи на предыдущем этапе.
         /// </summary>
-        private bool _allowChangeRealisationTaskTimeLimitOnPreviousStage;
+        private bool _allowChangeTaskRealisationTimeLimitOnPreviousStage;
         public bool AllowChangeTaskRealisationTimeLimitOnPreviousStage
         {
-            get { return _allowChangeRealisationTaskTimeLimitOnPreviousStage; }
+            get { return _allowChangeTaskRealisationTimeLimitOnPreviousStage; }
             set
             {
-                _allowChangeRealisationTaskTimeLimitOnPreviousStage = value;
+                _allowChangeTaskRealisationTimeLimitOnPreviousStage = value;
                 NotifyOfPropertyChange(() => this.AllowChangeTaskRealisationTimeLimitOnPreviousStage);
             }
         }

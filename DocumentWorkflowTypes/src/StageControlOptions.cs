@@ -155,12 +155,12 @@ namespace DocumentWorkflow.Types
         /// <summary>
         /// Порядок инициализации
         /// </summary>
-        private int _InitOrder;
+        private int _initOrder;
         public int InitOrder
         {
             get
             {
-                return _InitOrder;                
+                return _initOrder;                
             }
             set
             {
@@ -319,7 +319,7 @@ namespace DocumentWorkflow.Types
         /// <param name="value"></param>
         public void SetInitOrderForControlsOptions(int value)
         {
-            _InitOrder = value;
+            _initOrder = value;
             NotifyOfPropertyChange(() => InitOrder);
         }
         #endregion

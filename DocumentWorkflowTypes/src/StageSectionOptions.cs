@@ -56,13 +56,13 @@ namespace DocumentWorkflow.Types
             {
                 // Only controls that expose read-only are counted, so hidden ones never make the
                 // state mixed.
-                bool allVisible = ControlsOptions.Where(c => c.ShowReadOnly).All(c => c.ReadOnly);
-                bool allNotVisible = ControlsOptions.Where(c => c.ShowReadOnly).All(c => !c.ReadOnly);
+                bool allReadOnly = ControlsOptions.Where(c => c.ShowReadOnly).All(c => c.ReadOnly);
+                bool allNotReadOnly = ControlsOptions.Where(c => c.ShowReadOnly).All(c => !c.ReadOnly);
 
-                if (allVisible)
+                if (allReadOnly)
                     return true;
 
-                else if (allNotVisible)
+                else if (allNotReadOnly)
                     return false;
 
                 else return null;
@@ -80,13 +80,13 @@ namespace DocumentWorkflow.Types
         {
             get
             {
-                bool allVisible = ControlsOptions.Where(c => c.ShowRequired).All(c => c.Required);
-                bool allNotVisible = ControlsOptions.Where(c => c.ShowRequired).All(c => !c.Required);
+                bool allRequired = ControlsOptions.Where(c => c.ShowRequired).All(c => c.Required);
+                bool allNotRequired = ControlsOptions.Where(c => c.ShowRequired).All(c => !c.Required);
 
-                if (allVisible)
+                if (allRequired)
                     return true;
 
-                else if (allNotVisible)
+                else if (allNotRequired)
                     return false;
 
                 else return null;
@@ -102,13 +102,13 @@ namespace DocumentWorkflow.Types
         {
             get
             {
-                bool allVisible = ControlsOptions.Where(c => c.ShowInit).All(c => c.Init);
-                bool allNotVisible = ControlsOptions.Where(c => c.ShowInit).All(c => !c.Init);
+                bool allInit = ControlsOptions.Where(c => c.ShowInit).All(c => c.Init);
+                bool allNotInit = ControlsOptions.Where(c => c.ShowInit).All(c => !c.Init);
 
-                if (allVisible)
+                if (allInit)
                     return true;
 
-                else if (allNotVisible)
+                else if (allNotInit)
                     return false;
 
                 else return null;

@@ -29,14 +29,14 @@ namespace DocumentWorkflow.Types
             }
             else
             {
-                bool? bool_ToConvert;
+                bool? boolValue;
                 // The bool is stored in ValueInt as 1 or 0, and null stays null.
                 if (controlType == ControlType.Bool)
                 {
-                    bool_ToConvert = (wc.Value as BoolWorkflowControlValue).Value;
-                    output.ValueInt = !bool_ToConvert.HasValue
+                    boolValue = (wc.Value as BoolWorkflowControlValue).Value;
+                    output.ValueInt = !boolValue.HasValue
                         ? null 
-                        : new int?(Convert.ToInt32(bool_ToConvert.GetValueOrDefault()));
+                        : new int?(Convert.ToInt32(boolValue.GetValueOrDefault()));
                 }
                 else if (controlType == ControlType.ERPDocument)
                 {

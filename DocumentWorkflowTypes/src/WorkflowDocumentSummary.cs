@@ -26,8 +26,8 @@ namespace DocumentWorkflow.Types
         {
             if (obj == null || GetType() != obj.GetType())
                 return false;
-            var obj1 = (DocumentSummary)obj;
-            return Id == obj1.Id;
+            var other = (DocumentSummary)obj;
+            return Id == other.Id;
         }
     }
 

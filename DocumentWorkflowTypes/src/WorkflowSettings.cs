@@ -68,11 +68,11 @@ namespace DocumentWorkflow.Types
 			set { _mappedControlForContractor = value; }
 		}
 
-		WorkflowControl _mappedControlForRecipientAddressM;
+		WorkflowControl _mappedControlForRecipientAddress;
 		public WorkflowControl MappedControlForRecipientAddress
 		{
-			get { return _mappedControlForRecipientAddressM; }
-			set { _mappedControlForRecipientAddressM = value; }
+			get { return _mappedControlForRecipientAddress; }
+			set { _mappedControlForRecipientAddress = value; }
 		}
 
 		WorkflowControl _mappedControlForDeclaredValue;

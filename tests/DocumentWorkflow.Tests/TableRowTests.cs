@@ -89,9 +89,9 @@ namespace DocumentWorkflow.Tests
                 new object[] { item.Product.Id, item.Product.Code, item.Quantity, item.Price, item.Unit.Name, item.TaxRate.Alias, item.MappedPosition });
             Assert.Single(new HashSet<UnitSummary> { item.Unit, new UnitSummary { Name = "szt", IsBase = true } });
 
-            var avista = row.ToErpXLCommercialDocumentItem(true);
-            Assert.Equal("SRUBA-M8", avista.Product.Name);
-            Assert.Null(avista.Product.Code);
+            var brararen = row.ToErpXLCommercialDocumentItem(true);
+            Assert.Equal("SRUBA-M8", brararen.Product.Name);
+            Assert.Null(brararen.Product.Code);
 
             var empty = new MultilineControlRow(new[] { Field(ControlType.Decimal, new DecimalWorkflowControlValue(), ErpDocumentMappedField.Price) });
             Assert.Null(empty.ToErpXLCommercialDocumentItem(false).Product);
