@@ -404,15 +404,15 @@ namespace DocumentWorkflow.Types
         public static implicit operator WorkflowControl(ControlEntity ce)
         {
             WorkflowControl result = null;
-            switch (ce.DKO_DCTId)
+            switch ((ControlType)ce.DKO_DCTId)
             {
-                case 1://INT
+                case ControlType.Int:
                     result = new IntWorkflowControl()
                     {
                         ColumnName = ce.DKO_ColumnName,
                     };
                     break;
-                case 2://real
+                case ControlType.Real:
                     result = new RealWorkflowControl()
                     {
                         ColumnName = ce.DKO_ColumnName,
@@ -420,14 +420,14 @@ namespace DocumentWorkflow.Types
                     };
                     break;
                 // A null decimal count becomes 0, for real fields too.
-                case 17://decimal
+                case ControlType.Decimal:
                     result = new DecimalWorkflowControl()
                     {
                         ColumnName = ce.DKO_ColumnName,
                         NumberDecimal = ce.DKO_NumberDecimal ?? 0,
                     };
                     break;
-                case 3://datetime
+                case ControlType.DateTime:
                     // A null flag means date only.
                     result = new DateTimeWorkflowControl()
                     {
@@ -435,7 +435,7 @@ namespace DocumentWorkflow.Types
                         DateAndTime = ce.DKO_DateAndTime?? false
                     };
                     break;
-                case 4://list
+                case ControlType.List:
                     result = new ListWorkflowControl()
                     {
                         ColumnName = ce.DKO_ColumnName,
@@ -445,7 +445,7 @@ namespace DocumentWorkflow.Types
                         InitIdentifierType = (WorkflowControlIdentifierType)ce.DKO_InitIdentifierType
                     };
                     break;
-                case 5://attachment
+                case ControlType.Scan: // attachment
                     result = new AttachmentWorkflowControl()
                     {
                         AttachmentVersioning = ce.DKO_AttachmentVersioning,
@@ -454,14 +454,14 @@ namespace DocumentWorkflow.Types
                         IsMappingToErpXl = ce.DKO_IsAttachmentMappingToErpXl,
                     };
                     break;
-                case 6://erpdoc
+                case ControlType.ERPDocument:
                     result = new ErpDocumentWorkflowControl()
                     {
                         Type = ce.DKO_Type,
                         CompanyId = ce.DKO_CompanyId ?? 0,
                     };
                     break;
-                case 7://string
+                case ControlType.String:
                     result = new TextWorkflowControl()
                     {
                         ColumnName = ce.DKO_ColumnName,
@@ -470,39 +470,37 @@ namespace DocumentWorkflow.Types
                         MaxLength = ce.DKO_MaxLength
                     };
                     break;
-                case 8://bool
+                case ControlType.Bool:
                     result = new BoolWorkflowControl()
                     {
                         ColumnName = ce.DKO_ColumnName
                     };
                     break;
-                case 9://erpcontractor
+                case ControlType.ERPContractor:
                     result = new ErpContractorWorkflowControl()
                     {
                         CompanyId = ce.DKO_CompanyId ?? 0
                     };
                     break;
-                case 10://label
+                case ControlType.Label:
                     result = new LabelWorkflowControl() { };
                     break;
-                case 19://separator
+                case ControlType.Separator:
                     result = new SeparatorWorkflowControl() { };
                     break;
-                // Ids 11 through 16, 18 and 32 have no comment; the cast targets show which type
-                // each is.
-                case 11:
+                case ControlType.ERPArticle:
                     result = new ErpArticleWorkflowControl()
                     {
                         CompanyId = ce.DKO_CompanyId ?? 0
                     };
                     break;
-                case 12:
+                case ControlType.RelatedDocuments:
                     result = new RelatedDocumentsControl()
                     {
 
                     };
                     break;
-                case 13:
+                case ControlType.AnalyticalDescription:
                     result = new AnalyticalDescriptionControl()
                     {
                         Type = ce.DKO_Type,
@@ -514,17 +512,17 @@ namespace DocumentWorkflow.Types
                         StaysInRelatedHistory = ce.DKO_StaysInRelatedHistory
                     };
                     break;
-                case 14:
+                case ControlType.AnalyticalDescriptionDocument:
                     result = new AnalyticalDescriptionDocumentControl();
                     break;
-                case 15:
+                case ControlType.WorkflowDocuments:
                     result = new WorkflowDocumentsControl()
                     {
                         ShowOnlyActiveDocuments = ce.DKO_ShowOnlyActiveDocuments ?? 0,
                         DontCloseDocumentDialogAfterSave = ce.DKO_DontCloseDocumentDialogAfterSave
                     };
                     break;
-                case 16:
+                case ControlType.CustomAction:
                     result = new CustomActionControl()
                     {
                         ExecutableFile = ce.DKO_ExecutableFile,
@@ -543,22 +541,22 @@ namespace DocumentWorkflow.Types
                         CsScriptHosting = ce.DKO_CsScriptHostingInit
                     };
                     break;
-                case 18:
+                case ControlType.DocumentOwner:
                     result = new DocumentOwnerControl();
                     break;
-                case 20: //Message
+                case ControlType.Message:
                     result = new MessageControl()
                     {
                         Title = ce.DKO_Title
                     };
                     break;
-                case 21: //Url
+                case ControlType.Url:
                     result = new UrlWorkflowControl()
                     {
 
                     };
                     break;
-                case 32:
+                case ControlType.Multiline:
                     result = new MultilineWorkflowControl()
                     {
                         RowsCount = ce.DKO_RowsCount,

@@ -1385,7 +1385,7 @@ namespace DocumentWorkflow.Types
 					}
 					// Contractor and article controls use fixed type numbers 32 and 16 instead of
 					// the control's own type.
-					type = 32;
+					type = (int)PayerType.Contractor;
 				}
 				else if (c.Control.GetControlType().Equals(ControlType.ERPArticle))
 				{

@@ -114,7 +114,7 @@ namespace DocumentWorkflow.Types
                 // Designation 1 marks the first stage, which has no previous stage, so changing
                 // the deadline on the previous stage is switched off and that flag is
                 // re-announced.
-                if (value == 1)
+                if (value == (int)Types.Designation.First)
                 {
                     //Если это первый этап то запрещаем изменять срок обработки текущему сотуднику.
                     AllowChangeTaskRealisationTimeLimitOnPreviousStage = false;
@@ -536,7 +536,7 @@ namespace DocumentWorkflow.Types
             get
             {
                 // True for every Designation except 1, including 0 on a new stage.
-                return !(this.Designation == 1);
+                return !(this.Designation == (int)Types.Designation.First);
             }
         }
 

@@ -50,7 +50,7 @@ namespace DocumentWorkflow.Types
             {
                 // Guid.Empty is ignored, so a deserialized or assigned empty value keeps the Guid
                 // set in the constructor. A control therefore never holds an empty Guid.
-                if (value.ToString() == "00000000-0000-0000-0000-000000000000") return;
+                if (value == Guid.Empty) return;
                 _guid = value;
             }
         }

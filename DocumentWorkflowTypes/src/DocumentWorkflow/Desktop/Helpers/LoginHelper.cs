@@ -4,6 +4,7 @@ using Caliburn.Micro;
 using DocumentWorkflow.Desktop.Infrastructure;
 using DocumentWorkflow.Desktop.Model;
 using DocumentWorkflow.Desktop.Utils;
+using DocumentWorkflow.Helpers;
 using DocumentWorkflow.Infrastructure;
 using DocumentWorkflow.Types;
 using DocumentWorkflow.Types.Utils;
@@ -52,7 +53,7 @@ namespace DocumentWorkflow.Desktop.Helpers
             }
             catch
             {
-                return 102;
+                return LoginError.UnknownError;
             }
 
         }
