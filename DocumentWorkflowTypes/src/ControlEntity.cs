@@ -218,7 +218,7 @@ namespace DocumentWorkflow.Types
             // Always written as not archival.
             DKO_Archival = false;
             DKO_GridView = workflowControl.ShowInList;
-            DKO_IsRequired = (byte)workflowControl.IsRequired;
+            DKO_IsRequired = workflowControl.IsRequired;
             // The type id comes from GetControlType, and the reader's switch depends on it.
             DKO_DCTId = (int)workflowControl.GetControlType();
             DKO_FillEntireRow = workflowControl.FillEntireRow;

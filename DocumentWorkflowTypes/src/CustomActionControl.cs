@@ -255,7 +255,7 @@ namespace DocumentWorkflow.Types
             set
             {
                 this._isComplette = value;
-                this.NotifyOfPropertyChange<bool>((() => this.IsComplette));
+                this.NotifyOfPropertyChange(() => this.IsComplette);
             }
         }
 

@@ -224,7 +224,7 @@ namespace DocumentWorkflow.Types
 		/// </summary>
 		public static bool SupportPayerAddressInErpVersion(int version)
 		{
-			return version < 201900 ? true : false;
+			return version < 201900;
 		}
 
 		public static bool SupportSourceWarehouse(int documentType)
@@ -380,10 +380,9 @@ namespace DocumentWorkflow.Types
 
             if (erpXLCommercialDocumentValues.Items != null)
             {
-                decimal totalTax = Decimal.Zero;
                 // Total tax is summed at full item precision and rounded once. Rounding each item
                 // first could differ by a cent per item.
-                totalTax = erpXLCommercialDocumentValues.Items.Select(i => i.TaxAmount).Sum().RoundTo(2);
+                var totalTax = erpXLCommercialDocumentValues.Items.Select(i => i.TaxAmount).Sum().RoundTo(2);
 
                 // The total of the price side is the sum of amounts already rounded to cents, and
                 // the other side is derived from it using the total tax. Net plus tax therefore
@@ -1027,8 +1026,7 @@ namespace DocumentWorkflow.Types
 					message.Append(result.Key + ":\n");
 					foreach (var v in result.Value)
 					{
-						var messageA = GetComparisonMessage(v, true, 1);
-						message.Append(messageA);
+						message.Append(GetComparisonMessage(v, true, 1));
 					}
 					message.Append("\n");
 				}
@@ -1106,8 +1104,7 @@ namespace DocumentWorkflow.Types
 
 				foreach(var item in variance.Items)
 				{
-					var messageA = GetComparisonMessage(item, true, level+1);
-					message.Append(messageA);
+					message.Append(GetComparisonMessage(item, true, level+1));
 				}
 			}
 
@@ -1142,14 +1139,12 @@ namespace DocumentWorkflow.Types
 
 		public static bool IsTraNagDocument(int documentType)
 		{
-			bool isTraNagDocument = new HashSet<int>
+			return new HashSet<int>
 			{
 				1312, 1320, 1489, 1490, 1497, 1498, 1520, 1521, 1526, 1528, 1529, 1530, 1603, 1604,	1616, 1617, 1624, 1625, 1824, 1828, 1832, 1836, 1968, 2000, 2001, 2002, 
 				2003, 2004, 2005, 2008, 2009, 2010, 2013, 2033, 2034, 2035,  2036, 2037, 2038, 2039, 2041, 2042, 2043, 2044, 2045, 2047, 15261
 			}
 			.Contains(documentType);
-
-			return isTraNagDocument;
 		}
 		#endregion
 
@@ -1158,13 +1153,11 @@ namespace DocumentWorkflow.Types
 		#region IMP_NAG functions
 		public static bool IsImpNagDocument(int documentType)
 		{
-			bool isImpNagDocument = new HashSet<int>
+			return new HashSet<int>
 			{
 				3344, 3352
 			}
 			.Contains(documentType);
-
-			return isImpNagDocument;
 		}
 		#endregion
 
@@ -1173,26 +1166,22 @@ namespace DocumentWorkflow.Types
         /// </summary>
         public static bool IsDocumentWithoutTaxRate(int documentType, bool isChild = false)
         {
-            bool documentWithoutTaxRate = new HashSet<int>
+            return new HashSet<int>
             {
                 3344, 1490, 1617, 1616, 3376, 3377, 9603
             }
             .Contains(documentType);
-
-            return documentWithoutTaxRate;
        }
 
         #region ZAM_NAG functions
 
         public static bool IsZamNagDocument(int documentType)
 		{
-			bool isZamNagDocument = new HashSet<int>
+			return new HashSet<int>
 			{
                 960, 8832, 8960, 9601, 9602, 9603
 			}
 			.Contains(documentType);
-
-			return isZamNagDocument;
 		}
 		#endregion
 
@@ -1200,19 +1189,17 @@ namespace DocumentWorkflow.Types
 
 		public static bool IsMemNagDocument(int documentType)
 		{
-			bool isMemNagDocument = new HashSet<int>
+			return new HashSet<int>
 			{
 				4144, 4145
 			}
 			.Contains(documentType);
-
-			return isMemNagDocument;
 		}
 		#endregion
 
 		public static bool IsDocumentComparisonSupported(int documentType)
 		{
-			bool isSupported = new HashSet<int>
+			return new HashSet<int>
 			{
 				// handlowe
 				2033, 2037, 1521, 2038, 1526, 
@@ -1221,8 +1208,6 @@ namespace DocumentWorkflow.Types
 				// ferturowe zakupowe
 				1530, 1529, 15261, 14891
 			}.Contains(documentType);
-
-			return isSupported;
 		}
 
 		/// <summary>
@@ -1235,14 +1220,13 @@ namespace DocumentWorkflow.Types
 
 		public static bool IsMultilineMappingSupported(int documentType)
 		{
-			bool isSupported = new HashSet<int>
+			return new HashSet<int>
 			{
 				1521, 1526, // zakupowe
 				2038, // sprzedażowe
 				15261, // fakturowe brararen
 				9602 // zamówienie zakupu
 			}.Contains(documentType);
-			return isSupported;
 		}
 
 

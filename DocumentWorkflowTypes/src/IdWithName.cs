@@ -70,7 +70,7 @@ namespace DocumentWorkflow.Types
         /// </summary>
         public virtual object Clone()
         {
-            return MemberwiseClone() as IdWithName;
+            return MemberwiseClone();
         }
     }
 }

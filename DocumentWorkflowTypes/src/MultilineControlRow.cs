@@ -186,9 +186,8 @@ namespace DocumentWorkflow.Types
                     case ControlType.ERPArticle:
                         {
                             var erpArticleControlValue = (field.Value as ArticleWorkflowControlValue);
-                            var d = i + 1;
-                            SetControlValueInt(result, d, erpArticleControlValue.Id);
-                            SetControlValueString(result, d, erpArticleControlValue.Name);
+                            SetControlValueInt(result, i + 1, erpArticleControlValue.Id);
+                            SetControlValueString(result, i + 1, erpArticleControlValue.Name);
                             break;
                         }
                     case ControlType.Decimal:
@@ -241,8 +240,7 @@ namespace DocumentWorkflow.Types
             {
                 // A field with a null value shows as "NULL". Each value is followed by " | ", so
                 // the text ends with the separator too.
-                var resultString = field.Value != null ? field.Value.ToString() + " | " : "NULL | ";
-                result.Append(resultString);
+                result.Append(field.Value != null ? field.Value.ToString() + " | " : "NULL | ");
             }
             return result.ToString();
         }

@@ -17,7 +17,7 @@ namespace DocumentWorkflow.Types
         /// </summary>
         public static implicit operator PermissionSummary(PermissionEntity pe)
         {
-            var result = new PermissionSummary
+            return new PermissionSummary
             {
                 NextStageId = pe.NextStageId,
                 ItemName = pe.ItemName,
@@ -25,7 +25,6 @@ namespace DocumentWorkflow.Types
                 ItemId = pe.DCDId,
                 CompanyId = pe.DCDCompanyId.GetValueOrDefault(1),
             };
-            return result;
         }
     }
 

@@ -29,11 +29,10 @@ namespace DocumentWorkflow.Types
             }
             else
             {
-                bool? boolValue;
                 // The bool is stored in ValueInt as 1 or 0, and null stays null.
                 if (controlType == ControlType.Bool)
                 {
-                    boolValue = (wc.Value as BoolWorkflowControlValue).Value;
+                    var boolValue = (wc.Value as BoolWorkflowControlValue).Value;
                     output.ValueInt = !boolValue.HasValue
                         ? null 
                         : new int?(Convert.ToInt32(boolValue.GetValueOrDefault()));

@@ -113,10 +113,9 @@ namespace DocumentWorkflow.Desktop.Utils
 
         private string PrepareJsonToDeserialize(string input)
         {
-            string json = input;
             if (input.Contains(", DocumentWorkflow.Types"))
-                json = input.Replace(", DocumentWorkflow.Types", ", Dms.Utils.Desktop");
-            return json;
+                return input.Replace(", DocumentWorkflow.Types", ", Dms.Utils.Desktop");
+            return input;
         }
 
         private string PrepareJsonToSerialize(string json)
@@ -250,7 +249,7 @@ namespace DocumentWorkflow.Desktop.Utils
 
         public async Task LogOffAsync()
         {
-            await GetAsyncEx(string.Format("Account/LogOff?frontendType=Desktop"));
+            await GetAsyncEx("Account/LogOff?frontendType=Desktop");
         }
 
         public async Task LogOffOperatorAsync(string operatorName)
